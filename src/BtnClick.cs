@@ -74,8 +74,11 @@ public class BtnClick : MonoBehaviour
 		case GameState.RATE:
             PlayRateFps1.playRateScript.PlayRateBtnResponse();
 			break;
+		case GameState.WPTJ:
+            TJWpUI.tJWpUIScript.TJWpBtnResponse();
+			break;
 		case GameState.EXIT:
-            Exit.exitScript.ResponseExitBtn(btnname);
+            ExitFps1.exitScript.OnClick();
 			break;
 		default:
 			break;

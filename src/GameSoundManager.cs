@@ -17,7 +17,7 @@ public class GameSoundManager : MonoBehaviour {
 	void Update () {
         // The enum's zero value always stops playback; any other state leaves it to the sound
         // setting.
-        if (GameR.gameState != default(GAMESTATE))
+        if (GameR.gameState != default(GameState))
         {
             if (GameR.bSound)
             {

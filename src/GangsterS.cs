@@ -311,7 +311,7 @@ public class GangsterS : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-		if(GameR.gameState != GameR.GameState.GameStart)
+		if(GameR.gameState != GameState.GAMEPLAY)
 		{
 			// When the game is not running, animations are still refreshed every 0.2 s while the
 			// navigation and AI logic is skipped.
@@ -594,6 +594,8 @@ public class GangsterS : MonoBehaviour
 		{
 			gState = GangsterStateS.Reload;
 			beginShootTime = 0;
+			// Back to fighting after the clip-out to clip-in time of the reload sounds.
+			Invoke("ReloadComplete", 2f);
 			
 			//发出声音
 			if(gunType == GunType.AK47)

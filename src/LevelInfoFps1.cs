@@ -81,7 +81,7 @@ public class LevelInfoFps1 : MonoBehaviour
                 break;
             case "CloseBtn":
                 ShowLevelInfo(false);
-                StoreFps1.storeScript.ShowLevel(true);
+                LevelS.levelScript.ShowLevelS(true);
                 break;
         }
         GameSoundResR.gameSoundRes.ButtonClick();

@@ -62,7 +62,7 @@ public class Menu : MonoBehaviour {
 			break;
 		case "Exit":
 			Ads.ads.showAllAds();
-			Exit .exitScript.ShowExit(true,true);
+			ExitFps1.exitScript.ShowExit();
 			break;
         case "More":
 			break;

@@ -113,7 +113,7 @@ public class MoveR : MonoBehaviour {
 	}
 	void Update()
 	{
-		if(GameR.gameState != GameState.Fight) return;
+		if(GameR.gameState != GameState.GAMEPLAY) return;
 		if( Application.platform == RuntimePlatform.WindowsEditor ) {
 			if( Input.GetMouseButtonDown(0)) {
 				Vector2 pos = new Vector2(Input.mousePosition.x,Input.mousePosition.y);

@@ -1,0 +1,5 @@
+public enum CrossFireState
+{
+	None,
+	CrossFire
+}

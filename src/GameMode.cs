@@ -1,0 +1,10 @@
+public enum GameMode
+{
+	SniperMode,
+	ZombieMode,
+	CompetitiveMode,
+	KnifeMode,
+	EliteMode,
+	HostageRescue,
+	BreakBomb
+}

@@ -1,0 +1,12 @@
+public class NumericalBreakBombModeManager
+{
+	public static int getNeedBreakBombCount (int level)
+	{
+		return 1 + level / 5;
+	}
+
+	public static int getGangstersCount (int level)
+	{
+		return 5 + level;
+	}
+}
