@@ -49,7 +49,8 @@ public static class MenuScene
 		}
 		store.weapon = Panel (frame, "WeaponPanel");
 		Transform wp = store.weapon.transform;
-		store.wps = new UISprite[20];
+		// Icons for the guns the main and sub slots take (WeaponManagerR.mainGunIndex, subGunIndex).
+		store.wps = new UISprite[8];
 		for (int i = 0; i < store.wps.Length; i++) {
 			store.wps [i] = Widgets.Add<UISprite> (wp, "LW" + (i + 1));
 			store.wps [i].gameObject.AddComponent<UIButton> ().onClick.Add (btnClick.OnClick);
@@ -77,7 +78,8 @@ public static class MenuScene
 		LevelS levelS = Widgets.Add<LevelS> (root, "LevelS");
 		levelS.levelObj = Panel (frame, "LevelPanel");
 		Transform lp = levelS.levelObj.transform;
-		Btns (lp, "Pre", "Next", "Play", "Back");
+		// Play and Back are the store frame's, around the picker.
+		Btns (lp, "Pre", "Next");
 		levelS.level = Widgets.Child (lp, "level").transform;
 		levelS.tpS = new TweenPosition[9];
 		for (int i = 1; i <= 9; i++) {
@@ -106,8 +108,11 @@ public static class MenuScene
 
 		ShowMessage msg = Widgets.Add<ShowMessage> (root, "ShowMessage");
 		msg.msgPanel = Panel (root, "MessagePanel");
-		msg.ta = new TweenAlpha[] { msg.msgPanel.AddComponent<TweenAlpha> () };
 		Widgets.Fill (msg, msg.msgPanel.transform);
+		TweenAlpha fade = msg.guiText.gameObject.AddComponent<TweenAlpha> ();
+		fade.from = 0;
+		fade.to = 1;
+		msg.ta = new TweenAlpha[] { fade };
 		msg.msgPanel.SetActive (false);
 
 		LevelInfoFps1 info = Widgets.Add<LevelInfoFps1> (root, "LevelInfoFps1");

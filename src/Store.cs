@@ -131,8 +131,8 @@ public class Store : MonoBehaviour {
 	public bool StoreBtnResponse() {
 		switch (BtnClick.btnname) {
 		case "TabMap":
-			ShowStore(true,GameState.MAP);
 			LevelS .levelScript.ShowLevelS(true);
+			ShowStore(true,GameState.MAP);
 			return false;
 		case "Weapon":
 			ShowStore(true,GameState.WEAPON);
@@ -218,7 +218,7 @@ public class Store : MonoBehaviour {
 			int mapIndex=int.Parse(BtnClick.btnname.Replace("Map",""));
 			GameR.mapManager.SetCurMapIndex(mapIndex);
 			LevelS.levelScript.ShowLevelS(true);
-		} else  if(BtnClick.btnname.StartsWith("Rank")) {
+		} else  if(BtnClick.btnname.StartsWith("Rank") && BtnClick.btnname != "Rank") {
 			int mapIndex=int.Parse(BtnClick.btnname.Replace("Rank",""));
 			U3dCallAndroid. ShowLeaderboardsRequested(GameR.modeManager.getSniperModeLevel(mapIndex-1),mapIndex);
 		}

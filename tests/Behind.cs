@@ -12,7 +12,7 @@ public static class Behind
 		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "sniper-test-" + Path.GetRandomFileName ());
 		GameR.gameState = GameState.MENU;
 		GameR.bSound = true;
-		Menu.bStarted = false;
+		global::Menu.bStarted = false;
 		LevelS.curSelectLevel = -1;
 		GangsterManagerS.curSelectLevel = -1;
 		GameR.mapManager = new MapManagerR ();
