@@ -11,13 +11,6 @@ public static class MenuScene
 		return Widgets.Button (parent, name, btnClick.OnClick);
 	}
 
-	static void Btns (Transform parent, params string[] names)
-	{
-		foreach (string n in names) {
-			Btn (parent, n);
-		}
-	}
-
 	static GameObject Panel (Transform parent, string name)
 	{
 		GameObject p = Widgets.Child (parent, name);
@@ -40,9 +33,9 @@ public static class MenuScene
 		Store store = Widgets.Add<Store> (root, "Store");
 		store.storeObj = Panel (root, "StorePanel");
 		Transform frame = store.storeObj.transform;
-		Btns (frame, "TabMap", "Weapon", "Shop", "Defense", "Set", "Rank", "Play", "Back", "Rate", "Task", "ACHV", "Game1");
+		Widgets.Buttons (frame, btnClick.OnClick, "TabMap", "Weapon", "Shop", "Defense", "Set", "Rank", "Play", "Back", "Rate", "Task", "ACHV", "Game1");
 		store.map = Panel (frame, "MapPanel");
-		Btns (store.map.transform, "Map1", "Map2", "Map3", "Map4", "Rank1", "Rank2", "Rank3", "Rank4");
+		Widgets.Buttons (store.map.transform, btnClick.OnClick, "Map1", "Map2", "Map3", "Map4", "Rank1", "Rank2", "Rank3", "Rank4");
 		store.rankScores = new UILabel[4];
 		for (int i = 0; i < 4; i++) {
 			store.rankScores [i] = Widgets.Add<UILabel> (store.map.transform, "RankScore" + (i + 1));
@@ -62,7 +55,7 @@ public static class MenuScene
 		store.buyClips = Btn (wp, "BuyClipsButton").gameObject;
 		store.shop = Panel (frame, "ShopPanel");
 		store.defense = Panel (frame, "DefensePanel");
-		Btns (store.defense.transform, "Add", "Reduce", "BuyM", "Upgrade");
+		Widgets.Buttons (store.defense.transform, btnClick.OnClick, "Add", "Reduce", "BuyM", "Upgrade");
 		store.medicalCount = Widgets.Add<UILabel> (store.defense.transform, "medicalCount");
 		store.medicalCount.text = "1";
 		store.set = Panel (frame, "SetPanel");
@@ -79,7 +72,7 @@ public static class MenuScene
 		levelS.levelObj = Panel (frame, "LevelPanel");
 		Transform lp = levelS.levelObj.transform;
 		// Play and Back are the store frame's, around the picker.
-		Btns (lp, "Pre", "Next");
+		Widgets.Buttons (lp, btnClick.OnClick, "Pre", "Next");
 		levelS.level = Widgets.Child (lp, "level").transform;
 		levelS.tpS = new TweenPosition[9];
 		for (int i = 1; i <= 9; i++) {
@@ -92,18 +85,18 @@ public static class MenuScene
 
 		Menu menu = Widgets.Add<Menu> (root, "Menu");
 		menu.menuObj = Panel (root, "MenuPanel");
-		Btns (menu.menuObj.transform, "PlayBtn3", "Rate", "Share", "Set", "Exit", "More", "Game1", "Game2");
+		Widgets.Buttons (menu.menuObj.transform, btnClick.OnClick, "PlayBtn3", "Rate", "Share", "Set", "Exit", "More", "Game1", "Game2");
 		Loading loading = Widgets.Add<Loading> (root, "Loading");
 		loading.loadObj = Panel (root, "LoadingPanel");
 
 		ExitFps1 exit = Widgets.Add<ExitFps1> (root, "ExitFps1");
 		exit.exitFps1 = Panel (root, "ExitPanel");
-		Btns (exit.exitFps1.transform, "Exit", "Rate", "Close");
+		Widgets.Buttons (exit.exitFps1.transform, btnClick.OnClick, "Exit", "Rate", "Close");
 		exit.exitFps1.SetActive (false);
 
 		PlayRateFps1 rate = Widgets.Add<PlayRateFps1> (root, "PlayRateFps1");
 		rate.playRateFps1 = Panel (root, "RatePanel");
-		Btns (rate.playRateFps1.transform, "Close", "Rate");
+		Widgets.Buttons (rate.playRateFps1.transform, btnClick.OnClick, "Close", "Rate");
 		rate.playRateFps1.SetActive (false);
 
 		ShowMessage msg = Widgets.Add<ShowMessage> (root, "ShowMessage");

@@ -73,13 +73,6 @@ public static class PlayScene
 		return Widgets.Button (parent, name, btnClick.OnClick);
 	}
 
-	static void Btns (Transform parent, params string[] names)
-	{
-		foreach (string n in names) {
-			Btn (parent, n);
-		}
-	}
-
 	// Blank clips for every AudioClip field of c (one clip in an array).
 	static void Clips (Component c)
 	{
@@ -183,14 +176,14 @@ public static class PlayScene
 		play.FPSmotor = fps;
 		play.playUI = Panel (ui, "PlayPanel");
 		Transform hud = play.playUI.transform;
-		Btns (hud, "ReloadBtn", "Pause", "SwitchBtn");
+		Widgets.Buttons (hud, btnClick.OnClick, "ReloadBtn", "Pause", "SwitchBtn");
 		FireBtnClick fire = Widgets.Add<FireBtnClick> (hud, "Fire");
 		fire.gameObject.AddComponent<UIButton> ().onPress.Add (fire.OnPress);
 		play.cameraFovS = Widgets.Add<UISlider> (hud, "cameraFovS");
 		play.cameraFovS.value = 0.5f;
 		CameraSliderClick fovPress = play.cameraFovS.gameObject.AddComponent<CameraSliderClick> ();
 		play.cameraFovS.gameObject.AddComponent<UIButton> ().onPress.Add (fovPress.OnPress);
-		Btns (play.cameraFovS.transform, "AddZoom", "ReduceZoom");
+		Widgets.Buttons (play.cameraFovS.transform, btnClick.OnClick, "AddZoom", "ReduceZoom");
 		play.snperIcon = Widgets.Child (hud, "snperIcon");
 		Btn (play.snperIcon.transform, "Zoom");
 		play.curLevel = Widgets.Add<UILabel> (Widgets.Child (hud, "levelGroup").transform, "curLevel");
@@ -208,7 +201,7 @@ public static class PlayScene
 		PauseUI pause = Widgets.Add<PauseUI> (ui, "PauseUI");
 		pause.qPause = Panel (pause.transform, "PausePanel");
 		Transform pp = pause.qPause.transform;
-		Btns (pp, "Resume", "Exit", "Rate");
+		Widgets.Buttons (pp, btnClick.OnClick, "Resume", "Exit", "Rate");
 		pause.sensitivity = Widgets.Add<UISlider> (pp, "sensitivity");
 		pause.sensitivity.onChange.Add (pause.SensitivityChange);
 		pause.smoothSpeedSlider = Widgets.Add<UISlider> (pp, "smoothSpeedSlider");
@@ -218,7 +211,7 @@ public static class PlayScene
 		OverUI over = Widgets.Add<OverUI> (ui, "OverUI");
 		over.qOver = Panel (over.transform, "OverPanel");
 		Transform op = over.qOver.transform;
-		Btns (op, "RestartBtn", "MenuBtn", "RateBtn", "ShareBtn", "RankBtn");
+		Widgets.Buttons (op, btnClick.OnClick, "RestartBtn", "MenuBtn", "RateBtn", "ShareBtn", "RankBtn");
 		over.nextLevelBtn = Btn (op, "NextLevelBtn").gameObject;
 		over.levelObj = Widgets.Child (op, "levelObj");
 		over.level = Widgets.Add<UILabel> (over.levelObj.transform, "level");
@@ -243,7 +236,7 @@ public static class PlayScene
 		TJWpUI tj = Widgets.Add<TJWpUI> (ui, "TJWpUI");
 		tj.tJWpUI = Panel (tj.transform, "TJWpPanel");
 		Transform tp = tj.tJWpUI.transform;
-		Btns (tp, "OK", "Unlock");
+		Widgets.Buttons (tp, btnClick.OnClick, "OK", "Unlock");
 		tj.gunName = Widgets.Add<UILabel> (Widgets.Child (tp, "gunNameGroup").transform, "gunName");
 		Widgets.Fill (tj, tp);
 		tj.gunSprite.atlas = tj.gunSprite.gameObject.AddComponent<UIAtlas> ();
@@ -261,7 +254,7 @@ public static class PlayScene
 
 		PlayRateFps1 rate = Widgets.Add<PlayRateFps1> (ui, "PlayRateFps1");
 		rate.playRateFps1 = Panel (rate.transform, "RatePanel");
-		Btns (rate.playRateFps1.transform, "Close", "Rate");
+		Widgets.Buttons (rate.playRateFps1.transform, btnClick.OnClick, "Close", "Rate");
 		rate.playRateFps1.SetActive (false);
 
 		// What the managers get from GamePlayR: the prefabs and the sounds.

@@ -28,6 +28,14 @@ public static class Widgets
 		return b;
 	}
 
+	// Buttons under parent, each a UIButton whose click goes to onClick.
+	public static void Buttons (Transform parent, Action onClick, params string[] names)
+	{
+		foreach (string n in names) {
+			Button (parent, n, onClick);
+		}
+	}
+
 	// Gives every unassigned public widget field of mb a blank object named after the field,
 	// under parent (mb's own object when null); an unassigned array becomes empty. With names,
 	// only those fields.
