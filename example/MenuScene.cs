@@ -88,6 +88,7 @@ public static class MenuScene
 		Widgets.Buttons (menu.menuObj.transform, btnClick.OnClick, "PlayBtn3", "Rate", "Share", "Set", "Exit", "More", "Game1", "Game2");
 		Loading loading = Widgets.Add<Loading> (root, "Loading");
 		loading.loadObj = Panel (root, "LoadingPanel");
+		loading.loadObj.SetActive (false);
 
 		ExitFps1 exit = Widgets.Add<ExitFps1> (root, "ExitFps1");
 		exit.exitFps1 = Panel (root, "ExitPanel");

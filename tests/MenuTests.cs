@@ -21,7 +21,7 @@ public class MenuTests
 
 		Engine.LoadScene ("UI2");
 		Engine.Frame ();
-		Has (Behind.Run ("show"), "state: LEVEL ", "panels: StorePanel, LevelPanel");
+		Has (Behind.Run ("show"), "state: LEVEL ", "panels: StorePanel, LevelPanel\n");
 	}
 
 	[Fact]
