@@ -68,8 +68,6 @@ namespace PreviewLabs
 		public static void SetString(string key, string value) { Values[key] = value; }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Flush()
 		{

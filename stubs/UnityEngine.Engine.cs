@@ -14,7 +14,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public float due, repeat;
+			public float due;
 		}
 
 		internal class Scene
@@ -162,7 +162,7 @@ namespace UnityEngine
 			foreach (var inv in due)
 			{
 				if (!invokes.Contains(inv)) continue;
-				if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (!inv.owner) { invokes.Remove(inv); continue; }
 				var m = FindMethod(inv.owner.GetType(), inv.method, 0);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
@@ -558,12 +558,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static readonly List<string> Logs = new List<string>();
-		public static bool Echo;
 
 		static void Add(string line)
 		{
 			lock (Logs) Logs.Add(line);
-			if (Echo) Console.Error.WriteLine(line);
 		}
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
