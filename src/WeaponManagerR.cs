@@ -182,6 +182,7 @@ public class WeaponManagerR {
 	}
 	
 	 public void SwitchWeapon (int index) {
+		EquipeGun(index);
 	}
 	private void ParseWeaponsXml(){
 		TextAsset xml=(TextAsset)Resources.Load("Weapons", typeof(TextAsset));

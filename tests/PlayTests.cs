@@ -336,6 +336,7 @@ public class PlayTests
 		Assert.True (Weapon (3).active);
 		Assert.Equal (500, PlayerRManager.player.coins);
 		Assert.Equal (GameState.GAMEPLAY, GameR.gameState);
+		Assert.Same (Weapon (3), GameR.weaponManager.GetCurSelectWeapon ());
 
 		TJWpUI.tJWpUIScript.ShowRecommandWp (4);
 		Assert.DoesNotContain ("TJWpPanel", Behind.Run ("click OK", "show"));
