@@ -148,8 +148,12 @@ public static class Host
 		output.WriteLine ("panels: " + string.Join (", ", panels.Where (p => p && p.activeInHierarchy).Select (p => p.name)));
 		foreach (GameObject go in Engine.Objects) {
 			UILabel l = go.GetComponent<UILabel> ();
-			if (l != null && go.activeInHierarchy && !string.IsNullOrEmpty (l.text)) {
+			if (l != null && go.activeInHierarchy && l.alpha > 0 && !string.IsNullOrEmpty (l.text)) {
 				output.WriteLine ("  " + go.name + ": " + l.text.Replace ("\r\n", " "));
+			}
+			UISlider slider = go.GetComponent<UISlider> ();
+			if (slider != null && go.activeInHierarchy) {
+				output.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}: {1:0.00}", go.name, slider.value));
 			}
 		}
 		Camera cam = Gun.gun ? Gun.gun.NormalCamera : null;
