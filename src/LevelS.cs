@@ -76,16 +76,16 @@ public class LevelS : MonoBehaviour {
             int selectableLevel=1;
 			selectableLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
 			Debug.Log("selectedLevel:"+tempSelectedLevel);
-			// A locked pick leaves selectedLevel unchanged. The scene load below runs either way.
+			// A locked pick leaves selectedLevel unchanged and loads nothing.
 			if(tempSelectedLevel<=selectableLevel) {
                 Debug.Log("selectedLevel:"+selectedLevel);
                 selectedLevel=tempSelectedLevel;
                 ShowLevel(true);
+                // This must come after ShowLevel(true), because that call sets curSelectLevel.
+                GangsterManagerS.curSelectLevel=curSelectLevel;
+                loading.SetActive(true);
+                StartCoroutine(loadScene());
             }
-            // This must come after ShowLevel(true), because that call sets curSelectLevel.
-            GangsterManagerS.curSelectLevel=curSelectLevel;
-            loading.SetActive(true);            
-			StartCoroutine(loadScene());
 		}
 		else if("Back".Equals(BtnClick.btnname)) {			
 			ShowLevelS(false);

@@ -124,7 +124,9 @@ public class MenuTests
 		Has (Behind.Run ("click PlayBtn3", "click Back", "show"), "state: MENU");
 		// Pre on page 0 and a locked level keep the page and the choice.
 		Has (Behind.Run ("click PlayBtn3", "click Pre", "click Level5", "show"), "state: LEVEL ", "Label: 1\n", "CHOOSED LEVEL:3");
-		Assert.Equal (3, GangsterManagerS.curSelectLevel);
+		// A locked level loads nothing.
+		Assert.Equal (-1, GangsterManagerS.curSelectLevel);
+		Has (Behind.Run ("wait 0.2", "show"), "scene: UI2", "panels: StorePanel, LevelPanel\n");
 		Has (Behind.Run ("click Level2", "show"), "CHOOSED LEVEL:2");
 		Assert.Equal (2, GangsterManagerS.curSelectLevel);
 		Assert.Equal ("map1", LevelS.LScene);
