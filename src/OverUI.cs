@@ -118,6 +118,9 @@ public class OverUI : MonoBehaviour
 				case GameMode.SniperMode:
 					GangsterManagerS.curSelectLevel --;
 					break;
+				case GameMode.ZombieMode:
+					ZombieQModeManager.curSelectLevel --;
+					break;
 				case GameMode.BreakBomb:
 					BreakBombModeManager.curSelectLevel --;
 					break;
@@ -381,9 +384,9 @@ public class OverUI : MonoBehaviour
                         Debug.Log(player.shootCount);
                         int tempStar = 0;
                         Debug.Log("score:" + score);
-                        // With no hits at all the round still counts as 3 stars, so a win without
+                        // With no shots at all the round still counts as 3 stars, so a win without
                         // shooting is not marked down.
-                        if (score > 0.7||player.shoothited==0)
+                        if (score > 0.7||player.shootCount==0)
                         {
                             tempStar = 3;
 
@@ -440,7 +443,7 @@ public class OverUI : MonoBehaviour
                         Debug.Log(player.shootCount);
                         int tempStar = 0;
                         Debug.Log("score:" + score);
-                        if (score > 0.7 || player.shoothited == 0)
+                        if (score > 0.7 || player.shootCount == 0)
                         {
                             tempStar = 3;
 

@@ -285,6 +285,18 @@ public class PlayTests
 		Assert.Contains ("device: ShowLeaderboardsRequested(1,1)", o);
 		Assert.Contains ("state: LEVEL  scene: UI2", o);
 		Assert.Equal (3, PlayerRManager.player.rateCount);
+
+		// A zombie level won and restarted is replayed, not the next one.
+		Play (() => {
+			GameR.modeManager.curMode = GameMode.ZombieMode;
+			ZombieQModeManager.curSelectLevel = 1;
+		});
+		GameR.gameManager.SetbGameOver (true);
+		GameR.gameManager.SetbWin (true);
+		OverUI.overUIScript.ShowGameOver (0);
+		Behind.Run ("wait 1.5", "click Close", "click RestartBtn", "wait 1");
+		Assert.Equal (GameState.GAMEPLAY, GameR.gameState);
+		Assert.Equal (1, ZombieQModeManager.curSelectLevel);
 	}
 
 	[Fact]
