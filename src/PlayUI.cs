@@ -336,8 +336,8 @@ public class PlayUI : MonoBehaviour {
                 curLevel.transform.parent.gameObject.SetActive(true);
                 curLevel.text = "L" + BreakBombModeManager.curSelectLevel;
                 task.text = string.Empty + BreakBombModeManager.hasBreakedBombCount + "/" + BreakBombModeManager.needBreakBombCount;
-                taskname.transform.parent.gameObject.SetActive(false);
-                leftTime.transform.parent.gameObject.SetActive(false);
+                taskname.transform.parent.gameObject.SetActive(true);
+                leftTime.transform.parent.gameObject.SetActive(true);
             }break;
             case GameMode.SniperMode:
             {

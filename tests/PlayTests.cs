@@ -132,6 +132,12 @@ public class PlayTests
 		Assert.Contains ("panels: OverPanel", o);
 		Assert.Contains ("result: TIME UP", o);
 		Assert.False (GameR.gameManager.bWin);
+
+		// A bomb round shows its countdown and its bombs.
+		Play (() => GameR.modeManager.curMode = GameMode.BreakBomb);
+		o = Behind.Run ("show");
+		Assert.Contains ("leftTime: ", o);
+		Assert.Contains ("task: 0/", o);
 	}
 
 	[Fact]
