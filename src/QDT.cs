@@ -244,8 +244,8 @@ public class QDT : MonoBehaviour
         breakBombSlider.gameObject.SetActive(true);
         breakBombSlider.value = 0;
         // Fills at 0.3 per second, so a full defuse takes about 3.3 seconds; reaching 1 sends
-        // Breaked to the bomb once and the loop ends once the value goes past 1.
-        while (breakBombSlider.value <= 1)
+        // Breaked to the bomb once and the loop ends there.
+        while (breakBombSlider.value < 1)
         {
             if (GameR.gameState != GameState.GAMEPLAY)
             {
@@ -293,7 +293,7 @@ public class QDT : MonoBehaviour
     {
         rescueHostageSlider.gameObject.SetActive(true);
         rescueHostageSlider.value = 0;
-        while (rescueHostageSlider.value <= 1)
+        while (rescueHostageSlider.value < 1)
         {
             if (GameR.gameState != GameState.GAMEPLAY)
             {

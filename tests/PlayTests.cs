@@ -331,7 +331,8 @@ public class PlayTests
 		Assert.Equal (0, target.breaked + target.rescued);
 		Assert.False (q.enemyBloodS.gameObject.activeSelf);
 		o = Behind.Run ("wait 2.5", "show");
-		Assert.True (target.breaked > 0 && target.rescued > 0);
+		Assert.Equal (1, target.breaked);
+		Assert.Equal (1, target.rescued);
 		Assert.DoesNotContain ("roundCount", o);
 		Assert.DoesNotContain ("WARNING", o);
 	}
