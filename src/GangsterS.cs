@@ -545,7 +545,9 @@ public class GangsterS : MonoBehaviour
     		if(PlayUI.playUIScript.bHide == true)
     			return ;
     		
-    		FindPlayer();
+    		// No shot through cover: FindPlayer has sent this gangster searching.
+    		if(FindPlayer() == false)
+    			return ;
     	
     		fireEffect.transform.position = shootPos.position;
 			fireEffect.transform.rotation = shootPos.rotation;
@@ -613,9 +615,8 @@ public class GangsterS : MonoBehaviour
 	{
 		if(gState != GangsterStateS.Die)
 		{
-			// The refill is always 20, so after the first reload a shotgun holds 20 rounds instead
-			// of the 12 set in Start.
-			bulletsPerClip = 20;
+			// The refill is the clip set in Start: 20 for the AK47, 12 for the shotgun.
+			bulletsPerClip = gunType == GunType.AK47 ? 20 : 12;
 			gState = GangsterStateS.Fighting;
 		}
 	}
@@ -815,6 +816,9 @@ public class GangsterS : MonoBehaviour
 		if(gState != GangsterStateS.Fighting)
 		if(UnityEngine.Random.value > 0.5f)
 		{
+			// Reload and FindingPlayer already hold a fighting slot.
+			if(gState != GangsterStateS.Reload && gState != GangsterStateS.FindingPlayer)
+				hasFightingGCount ++;
 			gState = GangsterStateS.Fighting;
 		}
 		
@@ -877,7 +881,7 @@ public class GangsterS : MonoBehaviour
 		tag = "GangstersDeath";
 		
 		//播放死亡动画
-		if(gState == GangsterStateS.Fighting || gState == GangsterStateS.Reload)
+		if(gState == GangsterStateS.Fighting || gState == GangsterStateS.Reload || gState == GangsterStateS.FindingPlayer)
 		{
 			hasFightingGCount --;
 		}

@@ -417,6 +417,30 @@ public class PlayTests
 		Assert.Equal (1018, PlayerRManager.player.coins);
 	}
 
+	// One gangster fights at a time: a shot that sets one fighting takes the slot, and its death
+	// while searching for a player lost behind cover gives it back.
+	[Fact]
+	public void AShotTakesTheFightingSlotADeathWhileSearchingFreesIt ()
+	{
+		Play ();
+		GangsterS a = Living () [0].GetComponent<GangsterS> (), b = Living () [1].GetComponent<GangsterS> ();
+		UnityEngine.Random.seed = 2;
+		Hit (a.gameObject, false);
+		Assert.Equal (GangsterS.GangsterStateS.Fighting, a.gState);
+		Behind.Run ("wait 0.1");
+		Assert.NotEqual (GangsterS.GangsterStateS.Fighting, b.gState);
+
+		// Cover before the player: a's next shot finds it and a searches.
+		Vector3 player = GameObject.FindGameObjectWithTag ("TowardTo").transform.position;
+		new GameObject ("Wall").AddComponent<Collider> ().transform.position = player + (a.transform.position - player).normalized * 2;
+		Behind.Run ("wait 11");
+		Assert.Equal (GangsterS.GangsterStateS.FindingPlayer, a.gState);
+		UnityEngine.Random.seed = 1;
+		Hit (a.gameObject, false);
+		Behind.Run ("wait 0.1");
+		Assert.Equal (GangsterS.GangsterStateS.Fighting, b.gState);
+	}
+
 	[Fact]
 	public void GangsterDefenseScalesTheDamageFromLevel3 ()
 	{
