@@ -89,6 +89,8 @@ public class GameManagerInterface
 				Debug.Log ("session:" + (session != null ? "received" : "null"));
 			}
 		} catch (System.Exception e) {
+			// A reply that breaks off while being read is no success.
+			ret = -1;
 		}
 	}
 

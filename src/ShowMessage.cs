@@ -34,7 +34,9 @@ public class ShowMessage : MonoBehaviour {
             ta[i].duration = 0.5f;
             ta[i].Play();
         }
-        // Fades in over 0.5 s, then after 2 s (showTime minus 2) fades out over 1 s.
+        // Fades in over 0.5 s, then after 2 s (showTime minus 2) fades out over 1 s; a new message
+        // restarts that wait.
+        CancelInvoke("PlayAlphaBack");
         Invoke("PlayAlphaBack", showTime - 2.0f);
     }
 

@@ -138,7 +138,7 @@ public class Store : MonoBehaviour {
 			ShowStore(true,GameState.WEAPON);
 			return true;
 		case "Shop":						
-			// Returns true without opening a panel.
+			ShowStore(true,GameState.SHOP);
 			return true;
 		case "Defense":
 			ShowStore(true,GameState.DEFENSE);

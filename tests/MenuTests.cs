@@ -207,7 +207,7 @@ public class MenuTests
 		Store store = Store.storeScript;
 		foreach (var c in new[] {
 			new { name = "Weapon", replaced = true, state = GameState.WEAPON },
-			new { name = "Shop", replaced = true, state = GameState.WEAPON },
+			new { name = "Shop", replaced = true, state = GameState.SHOP },
 			new { name = "Defense", replaced = true, state = GameState.DEFENSE },
 			new { name = "Set", replaced = true, state = GameState.SET },
 			new { name = "Rank", replaced = false, state = GameState.SET },
