@@ -15,9 +15,8 @@ public class GameSoundManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // The enum's zero value always stops playback; any other state leaves it to the sound
-        // setting.
-        if (GameR.gameState != default(GameState))
+        // NATURE always stops playback; any other state leaves it to the sound setting.
+        if (GameR.gameState != GameState.NATURE)
         {
             if (GameR.bSound)
             {

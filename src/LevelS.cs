@@ -111,8 +111,7 @@ public class LevelS : MonoBehaviour {
 	private void ShowLevel(bool bSelectedLevel) { 
 		Store.storeScript.storeObj.SetActive(true);
 		for(int i=0;i<levelCount;i++) {
-			// The literal 9 must stay equal to levelCount.
-			int l=curPage*9+(i+1);
+			int l=curPage*levelCount+(i+1);
 			// Children must be named Sprite1..Sprite9, each with a "Label" child. tpS is indexed
 			// in parallel with them.
 			UISprite btnS=level.FindChild("Sprite"+(i+1)).GetComponent<UISprite>();

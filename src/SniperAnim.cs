@@ -38,15 +38,15 @@ public class SniperAnim : MonoBehaviour
 
 	public void reload ()
 	{
-		// Gun 8 is the grenade; reload only blocks fire until the current animation ends.
-		if(PlayerRManager.player.curSelectedGun==8){
+		// A grenade reload only blocks fire until the current animation ends.
+		if(PlayerRManager.player.curSelectedGun==(int)GUNS.GRENADE){
 			bShoot = false;
 			return ;
 		}
 
-		// For gun 1, two shell-insert sounds play at 0.1 and 0.6 seconds, and m3draw blocks fire
+		// For the M3, two shell-insert sounds play at 0.1 and 0.6 seconds, and m3draw blocks fire
 		// again at 1.5 seconds.
-		if (PlayerRManager.player.curSelectedGun == 1) {
+		if (PlayerRManager.player.curSelectedGun == (int)GUNS.M3) {
 			
 			bShoot = true;
 			this.Invoke ("m3Insert", 0.1f);
@@ -61,7 +61,7 @@ public class SniperAnim : MonoBehaviour
 	
 	public void draw ()
 	{
-		if(PlayerRManager.player.curSelectedGun==8){
+		if(PlayerRManager.player.curSelectedGun==(int)GUNS.GRENADE){
 			DeployBomb();
 			return;
 		}
@@ -87,7 +87,7 @@ public class SniperAnim : MonoBehaviour
 	public void shoot1 ()
 	{
 
-		if(PlayerRManager.player.curSelectedGun==8){
+		if(PlayerRManager.player.curSelectedGun==(int)GUNS.GRENADE){
 			PullinBomb();
 			return;
 		}
