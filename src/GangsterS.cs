@@ -831,8 +831,7 @@ public class GangsterS : MonoBehaviour
 	
 	protected void RoleDIe()
 	{
-		int gCoins = 0;
-    	gCoins = NumericalZombieModeManager.rewardCoins(hitedCount);
+		int gCoins = NumericalZombieModeManager.rewardCoins(hitedCount);
     	GameManagerR.rewardCoins += gCoins;
     	
 		//添加money

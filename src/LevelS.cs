@@ -47,7 +47,7 @@ public class LevelS : MonoBehaviour {
 			GameR.SetGameState(GameState.LEVEL);
 			// curMapIndex counts from 1 here. For example, curMapIndex 2 reads map entry 1 and
 			// uses the sprite "map2".
-			mapName.text=""+GameR.mapManager.GetMapByIndex(GameR.mapManager.curMapIndex-1).name;;
+			mapName.text=""+GameR.mapManager.GetMapByIndex(GameR.mapManager.curMapIndex-1).name;
 			curPage=0;
 			map.spriteName="map"+(GameR.mapManager.curMapIndex);
 			ShowLevel(false);
@@ -73,8 +73,7 @@ public class LevelS : MonoBehaviour {
 		else if(BtnClick.btnname.StartsWith("Level")) {
             // For example, button "Level3" on page 1 gives 3+9*1 = 12.
             int tempSelectedLevel=int.Parse(BtnClick.btnname.Replace("Level",""))+levelCount*curPage;
-            int selectableLevel=1;
-			selectableLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
+            int selectableLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
 			Debug.Log("selectedLevel:"+tempSelectedLevel);
 			// A locked pick leaves selectedLevel unchanged and loads nothing.
 			if(tempSelectedLevel<=selectableLevel) {

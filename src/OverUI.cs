@@ -259,7 +259,7 @@ public class OverUI : MonoBehaviour
                         // The star score is hits divided by shots. With zero shots this is 0/0,
                         // which gives NaN. NaN fails both comparisons, so it falls through to one
                         // star.
-                        float score = ((float)player.shoothited / (float)player.shootCount);
+                        float score = (float)player.shoothited / player.shootCount;
                         if (score > 0.7)
                         {
 
@@ -303,7 +303,7 @@ public class OverUI : MonoBehaviour
                     {        
                         // Example: 8 hits from 10 shots gives 0.8, which is 3 stars; 6 from 10
                         // gives 0.6, which is 2 stars; 5 from 10 gives 0.5, which is 1 star.
-                        float score = ((float)player.shoothited / (float)player.shootCount);
+                        float score = (float)player.shoothited / player.shootCount;
                         Debug.Log(player.shoothited);
                         Debug.Log(player.shootCount);
                         int tempStar = 0;
@@ -379,7 +379,7 @@ public class OverUI : MonoBehaviour
                     level.text = "L" + BreakBombModeManager.curSelectLevel;
                     if (GameR.gameManager.bWin)
                     {
-                        float score = ((float)player.shoothited / (float)player.shootCount);
+                        float score = (float)player.shoothited / player.shootCount;
                         Debug.Log(player.shoothited);
                         Debug.Log(player.shootCount);
                         int tempStar = 0;
@@ -438,7 +438,7 @@ public class OverUI : MonoBehaviour
                     level.text = "L" + HostageRescueModeManager.curSelectLevel;
                     if (GameR.gameManager.bWin)
                     {
-                        float score = ((float)player.shoothited / (float)player.shootCount);
+                        float score = (float)player.shoothited / player.shootCount;
                         Debug.Log(player.shoothited);
                         Debug.Log(player.shootCount);
                         int tempStar = 0;

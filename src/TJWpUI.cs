@@ -71,9 +71,7 @@ public class TJWpUI : MonoBehaviour {
         gunSprite.spriteName = wp.spriteName;
         gunName.transform.parent.gameObject.SetActive(true);
 
-        string properitemname = GameR.weaponManager.getPayItemName((GUNS)curTjWeapon);
-       
-        
+
         // The sprite is scaled from its atlas size by the stored factors, which stay 0 unless set
         // elsewhere.
         gunSprite.width = (int)(wpScaleX * gunSprite.atlas.GetSprite(gunSprite.spriteName).width);

@@ -48,7 +48,7 @@ public class WeaponR : Object {
 		get{
 			// Each level adds a fifth of the base power: LV 5 doubles it, and base 10 at LV 2
 			// gives 14.
-			return attackPower2+((float)LV/5f)*attackPower2;
+			return attackPower2+(LV/5f)*attackPower2;
 		}
 		set{
 			attackPower2=value;
@@ -242,7 +242,7 @@ public class WeaponR : Object {
 	
 	public int UpgradeToLvNeedCoins () {
 		 // Upgrade costs 20% of the price, truncated: a price of 1234 gives 246.
-		 return (int)(((float)price) * 0.2f);
+		 return (int)(price * 0.2f);
 	}
 	
 	public void initWeapon(){
