@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// mian gameplay;
+/// main gameplay;
 /// </summary>
 public class GamePlayR : MonoBehaviour
 {
@@ -47,7 +47,7 @@ public class GamePlayR : MonoBehaviour
 
 			GameR.weaponManager.SetWeaponsPref (gameRes.weapons);
 
-			GameR.mapManager.setMapsRref(gameRes.maps);
+			GameR.mapManager.setMapsPref(gameRes.maps);
 			GameR.propManager.SetDecoyPref(gameRes.decoy);
 
 

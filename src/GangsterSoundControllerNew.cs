@@ -14,7 +14,7 @@ public class GangsterSoundControllerNew : MonoBehaviour
 	private AudioClip[] ak47ShootClip;
 	private int ak47ShootClipIndex;
 	private AudioClip ak47ClipinClip;
-	private AudioClip ak37ClipoutClip;
+	private AudioClip ak47ClipoutClip;
 
 	
 	private float dieVolume = 1f;
@@ -46,7 +46,7 @@ public class GangsterSoundControllerNew : MonoBehaviour
 
 		ak47ClipinClip = gameSoundResPlay.ak47Clipin ;
 		
-		ak37ClipoutClip = gameSoundResPlay.ak37Clipout;
+		ak47ClipoutClip = gameSoundResPlay.ak37Clipout;
 
 		ak47ShootClip = gameSoundResPlay.ak47Shoot;
 	}
@@ -104,7 +104,7 @@ public class GangsterSoundControllerNew : MonoBehaviour
 	{
 		if (!GameR.bSound)
 			return;
-		gAudio.clip = ak37ClipoutClip;
+		gAudio.clip = ak47ClipoutClip;
 		gAudio.Play ();
 		// Clip-in plays 1.6 seconds after clip-out.
 		this.Invoke ("AK47ClipInSound", 1.6f);

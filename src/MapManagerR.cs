@@ -44,7 +44,7 @@ public class MapManagerR
 		return maps [index];
 	}
 
-	public void setMapsRref (GameObject[] prefs)
+	public void setMapsPref (GameObject[] prefs)
 	{
 		for (int i = 0; i < prefs.Length; i++) {
 			maps [i].setPref (prefs [i]);

@@ -518,36 +518,36 @@ public class OverUI : MonoBehaviour
              result.text = "YOU WIN!";
               result.color = Color.green;
 
-              int curMode;
+              int unlockedLevel;
               switch (GameR.modeManager.curMode)
               {
                   case GameMode.SniperMode:
-                      curMode = GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
+                      unlockedLevel = GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
                       // The unlocked level goes up only when the level just won is the highest one
                       // reached. Replaying an older level leaves progress unchanged.
-                      if (GangsterManagerS.curSelectLevel >= curMode)
+                      if (GangsterManagerS.curSelectLevel >= unlockedLevel)
                       {
-                          GameR.modeManager.setSniperModeLevel(GameR.mapManager.curMapIndex - 1, curMode + 1);
+                          GameR.modeManager.setSniperModeLevel(GameR.mapManager.curMapIndex - 1, unlockedLevel + 1);
                       }
                       levelObj.SetActive(true);
                       level.text = "L" + GangsterManagerS.curSelectLevel;
                       nextLevelBtn.SetActive(true);
               break;
                   case GameMode.BreakBomb:
-                      curMode = GameR.modeManager.getBombBreakModeLevel(GameR.mapManager.curMapIndex - 1);
-                      if (BreakBombModeManager.curSelectLevel >= curMode)
+                      unlockedLevel = GameR.modeManager.getBombBreakModeLevel(GameR.mapManager.curMapIndex - 1);
+                      if (BreakBombModeManager.curSelectLevel >= unlockedLevel)
                       {
-                          GameR.modeManager.setBombBreakModeLevel(GameR.mapManager.curMapIndex - 1, curMode + 1);
+                          GameR.modeManager.setBombBreakModeLevel(GameR.mapManager.curMapIndex - 1, unlockedLevel + 1);
                       }
                       levelObj.SetActive(true);
                       level.text = "L" + BreakBombModeManager.curSelectLevel;
                       nextLevelBtn.SetActive(true);
                       break;
                   case GameMode.HostageRescue:
-                      curMode = GameR.modeManager.getHostageRescueModeLevel(GameR.mapManager.curMapIndex - 1);
-                      if (HostageRescueModeManager.curSelectLevel >= curMode)
+                      unlockedLevel = GameR.modeManager.getHostageRescueModeLevel(GameR.mapManager.curMapIndex - 1);
+                      if (HostageRescueModeManager.curSelectLevel >= unlockedLevel)
                       {
-                          GameR.modeManager.setHostageRescueModeLevel(GameR.mapManager.curMapIndex - 1, curMode + 1);
+                          GameR.modeManager.setHostageRescueModeLevel(GameR.mapManager.curMapIndex - 1, unlockedLevel + 1);
                       }
                       levelObj.SetActive(true);
                       level.text = "L" + HostageRescueModeManager.curSelectLevel;
