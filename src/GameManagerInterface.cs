@@ -23,20 +23,12 @@ public class GameManagerInterface
 		ret = -1;
 	}
 
-	private void Reset2 ()
-	{
-		good_id = null;
-		usersArray = new ArrayList ();
-		rankUsersArray = new ArrayList ();
-		ret = -1;
-	}
-
 	public IEnumerator loginByDevNo (int gid, string devn, int init,
 		 int himg, string name, GameObject go, string method)
 	{
 		Debug.Log ("devn:" + devn);
 
-		Reset2 ();
+		Reset ();
 
 		Hashtable data = new Hashtable ();
 		data ["gid"] = string.Empty + gid;

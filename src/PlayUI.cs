@@ -86,8 +86,6 @@ public class PlayUI : MonoBehaviour {
     
     public GameObject armObj, ar, arm;
 
-    private static Dictionary<string, int> hb;
-    
 	// Use this for initialization
 	void Awake () {
         Ads.HasPlayedGame = true;
