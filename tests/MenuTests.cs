@@ -1,4 +1,4 @@
-// Jobs 1-11 (menu scene UI2) through the host behind the device check, and the branches they rest on.
+// The menu scene UI2 through the host behind the device check, and the branches it rests on.
 using UnityEngine;
 using Xunit;
 
@@ -13,7 +13,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job1_LoadingThenMenu_ReturnOpensPicker ()
+	public void LoadingThenMenu_ReturnOpensPicker ()
 	{
 		// A click during loading is ignored.
 		Has (Behind.Menu ("show", "wait 4.8", "click PlayBtn3", "show"), "state: LOADING", "panels: MenuPanel, LoadingPanel");
@@ -25,7 +25,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job1_HideLoadingDeleayShowsMenuAfterHalfASecond ()
+	public void HideLoadingDeleayShowsMenuAfterHalfASecond ()
 	{
 		Ads.LoadingAdsShowed = false;
 		Behind.Menu ();
@@ -37,7 +37,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job2_MainMenuButtons ()
+	public void MainMenuButtons ()
 	{
 		Has (Behind.Menu ("wait 6", "click Rate", "click Share", "click Game1", "click Close"),
 			"device: rateGame()", "device: ShareOther()", "device: OpenDownload(", "no button Close");
@@ -50,7 +50,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job3_StoreMaps ()
+	public void StoreMaps ()
 	{
 		Behind.Menu ();
 		GameR.modeManager.setSniperModeLevel (1, 7);
@@ -64,7 +64,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job4_StoreWeapons ()
+	public void StoreWeapons ()
 	{
 		Behind.Menu ("wait 6");
 		PlayerR p = PlayerRManager.player;
@@ -94,7 +94,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job5_StoreDefense ()
+	public void StoreDefense ()
 	{
 		string o = Behind.Menu ("wait 6", "click PlayBtn3", "click Defense", "click Reduce", "show");
 		Has (o, "state: DEFENSE", "medicalCount: 1", "medicalPrice: 50", "Defense:0", "Need 500 Coins.");
@@ -106,7 +106,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job6_StoreSettings ()
+	public void StoreSettings ()
 	{
 		string o = Behind.Menu ("wait 6", "click Set", "show", "slide SensitivitySlider 0.5", "slide SmoothSlider 0.2", "slide Sensitivity 1", "show");
 		Has (o, "sensitivityV: 0.3", "smoothSpeedLabel: 0.5", "no slider Sensitivity", "sensitivityV: 1.20", "smoothSpeedLabel: 0.60");
@@ -117,7 +117,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job7_LevelPicker ()
+	public void LevelPicker ()
 	{
 		Behind.Menu ("wait 6");
 		GameR.modeManager.setSniperModeLevel (0, 3);
@@ -141,7 +141,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job8_Escape ()
+	public void EscapeGoesBack ()
 	{
 		// While loading Escape does nothing.
 		Has (Behind.Menu ("key Escape", "show"), "state: LOADING");
@@ -151,7 +151,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job9_RatePopup ()
+	public void RatePopup ()
 	{
 		Behind.Menu ("wait 6");
 		PlayRateFps1.playRateScript.ShowPlayRate ();
@@ -162,7 +162,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_LevelInfo ()
+	public void LevelInfo ()
 	{
 		Behind.Menu ("wait 6", "click PlayBtn3");
 		GameR.modeManager.setCurMode (GameMode.HostageRescue);
@@ -183,7 +183,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job11_ShowMessageFadesInAndOut ()
+	public void ShowMessageFadesInAndOut ()
 	{
 		Behind.Menu ("wait 6");
 		ShowMessage.msg.showMsg ("Hello");

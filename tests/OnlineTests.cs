@@ -1,4 +1,4 @@
-// Jobs 24 and 25: GameManagerInterface against the game server stand-in, and the platform callbacks.
+// GameManagerInterface against the game server stand-in, and the platform callbacks.
 using System;
 using System.Threading;
 using UnityEngine;

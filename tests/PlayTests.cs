@@ -1,4 +1,4 @@
-// Jobs 12-22: a sniper round chosen in the level picker and played through the host; and the
+// A sniper round chosen in the level picker and played through the host; and the
 // round's rules (GangsterS's damage and kills, the waves, OverUI's unlock and wear).
 using System;
 using System.Globalization;
@@ -88,7 +88,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job12_RoundStartSpawnsTheLevelsGangstersAndEquipsThePlayer ()
+	public void RoundStartSpawnsTheLevelsGangstersAndEquipsThePlayer ()
 	{
 		Play (() => {
 			GameR.propManager.getCurSelectedArmor ().setCount (1, false);
@@ -109,7 +109,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job13_HudShowsTheRoundAndTheCountdownEndsItAsTimeUp ()
+	public void HudShowsTheRoundAndTheCountdownEndsItAsTimeUp ()
 	{
 		Play (() => GameR.propManager.getMedical ().setCount (0, false));
 		string o = Behind.Run ("show");
@@ -141,7 +141,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job14_FireReloadZoomAndSwitchGoThroughTheViewModelAndItsSounds ()
+	public void FireReloadZoomAndSwitchGoThroughTheViewModelAndItsSounds ()
 	{
 		Play (() => {
 			Weapon (2).setActive (true, false);
@@ -187,7 +187,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job15And19_KillingTheQuotaAimedByDragWinsPaysAndUnlocksTheNextLevel ()
+	public void KillingTheQuotaAimedByDragWinsPaysAndUnlocksTheNextLevel ()
 	{
 		Play ();
 		Behind.Run ("click ReloadBtn", "wait 2");
@@ -216,7 +216,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job16_ShotByTheGangstersThePlayerLosesTheRound ()
+	public void ShotByTheGangstersThePlayerLosesTheRound ()
 	{
 		Play ();
 		// A player nearly dead: one hit ends it.
@@ -236,7 +236,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job17_TheLeftStickMovesThePlayerAndARightDragTurnsTheView ()
+	public void TheLeftStickMovesThePlayerAndARightDragTurnsTheView ()
 	{
 		Play ();
 		Transform player = GameObject.FindGameObjectWithTag ("Player").transform;
@@ -249,7 +249,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job18_PauseStopsTimeResumeSavesTheSettingsExitReturnsToThePicker ()
+	public void PauseStopsTimeResumeSavesTheSettingsExitReturnsToThePicker ()
 	{
 		Play ();
 		string o = Behind.Run ("key Escape", "show");
@@ -272,7 +272,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job19_RestartReplaysTheRateAsksOnTheFirstRoundsOnlyMenuReturns ()
+	public void RestartReplaysTheRateAsksOnTheFirstRoundsOnlyMenuReturns ()
 	{
 		Play (() => {
 			PlayerRManager.player.AddRateCount ();
@@ -306,7 +306,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job20_NoticesShowAndTheFullBarsTellTheirTargets ()
+	public void NoticesShowAndTheFullBarsTellTheirTargets ()
 	{
 		Play ();
 		QDT q = QDT.qdt;
@@ -338,7 +338,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job21_TheRecommendedWeaponIsBoughtWithCoinsOrClosed ()
+	public void TheRecommendedWeaponIsBoughtWithCoinsOrClosed ()
 	{
 		Play ();
 		TJWpUI.tJWpUIScript.ShowRecommandWp (3);
@@ -363,7 +363,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job22_WithSoundOffThePlaySoundsStop ()
+	public void WithSoundOffThePlaySoundsStop ()
 	{
 		Play ();
 		AudioSource music = GameObject.FindGameObjectWithTag ("Games").GetComponents<AudioSource> ().First (a => a.maxDistance == 0);

@@ -1,4 +1,4 @@
-// Scene-free rules: saved progress over a restart (job 23), the helpers (job 26), and the weapon rules the store rests on.
+// Scene-free rules: saved progress over a restart, the helpers, and the weapon rules the store rests on.
 using System;
 using UnityEngine;
 using Xunit;
@@ -20,7 +20,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job23_SavedProgressSurvivesARestart ()
+	public void SavedProgressSurvivesARestart ()
 	{
 		PlayerR p = PlayerRManager.player;
 		WeaponR bolt = GameR.weaponManager.GetWeapon (3);
@@ -66,7 +66,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job23_ZombieLevelUnlocksMaps ()
+	public void ZombieLevelUnlocksMaps ()
 	{
 		Assert.False (GameR.mapManager.GetMapByIndex (1).active);
 		GameR.modeManager.SetZombieModeLevel (25);
@@ -81,7 +81,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job26_ShopBuysAllAsManyAsCoveredOrNone ()
+	public void ShopBuysAllAsManyAsCoveredOrNone ()
 	{
 		ShowMessage msg = Widgets.Fill (new GameObject ("Message").AddComponent<ShowMessage> ());
 		PlayerR p = PlayerRManager.player;
@@ -107,7 +107,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void Job26_Base64AndDistance ()
+	public void Base64AndDistance ()
 	{
 		string s = "Sniper ×4 — é";
 		Assert.Equal (s, Base64.DecodeBase64 (Base64.EncodeBase64 (s)));
