@@ -48,7 +48,7 @@ public class PlayUI : MonoBehaviour {
     /// Reciprocal of the cooldown length so the fill can be computed by multiplying; ShowPlay
     /// recomputes it, e.g. a 20 second decoy power gives 0.05.
     /// </summary>
-    private float eggCoolTime2 = 0.017f;
+    private float eggCoolRate = 0.017f;
    
         /// <summary>
         /// Static so other scripts can read and reset the grenade cooldown start; -100 keeps the
@@ -57,7 +57,7 @@ public class PlayUI : MonoBehaviour {
         public static float gStartCoolTime = -100;
 
     public static float gCoolTime = 10f;
-    private float gCoolTime2 = 0.1f;
+    private float gCoolRate = 0.1f;
     
     public UISlider bloodSlider;
     public UISprite eggCool, gCool;
@@ -150,7 +150,7 @@ public class PlayUI : MonoBehaviour {
             {
                 eggCool.gameObject.SetActiveRecursively(true);
             }
-            eggCool.fillAmount = 1 - (Time.time - eggStartCoolTime) * eggCoolTime2;
+            eggCool.fillAmount = 1 - (Time.time - eggStartCoolTime) * eggCoolRate;
         }
         else
         {
@@ -464,8 +464,8 @@ public class PlayUI : MonoBehaviour {
             // reciprocals, so a zero power gives an infinite rate.
             eggCoolTime = GameR.propManager.getDecoy().getPower();
             gCoolTime = GameR.propManager.getCurSelectedGrenades().getPower();
-            eggCoolTime2 = 1.0f / eggCoolTime;
-            gCoolTime2 = 1.0f / gCoolTime;
+            eggCoolRate = 1.0f / eggCoolTime;
+            gCoolRate = 1.0f / gCoolTime;
             if (GameR.modeManager.curMode == GameMode.ZombieMode)
             {
                 eggCool.transform.parent.gameObject.SetActive(true);

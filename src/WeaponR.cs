@@ -42,16 +42,16 @@ public class WeaponR : Object {
 	}
 
 
-	private float attackPower2;
+	private float baseAttackPower;
 	
 	public float attackPower {
 		get{
 			// Each level adds a fifth of the base power: LV 5 doubles it, and base 10 at LV 2
 			// gives 14.
-			return attackPower2+(LV/5f)*attackPower2;
+			return baseAttackPower+(LV/5f)*baseAttackPower;
 		}
 		set{
-			attackPower2=value;
+			baseAttackPower=value;
 		}
 	}
 	
@@ -247,10 +247,10 @@ public class WeaponR : Object {
 	
 	public void initWeapon(){
 		bullets=PreviewLabs.PlayerPrefs.GetInt(WeaponBullet+spriteName,0);
-		attackPower2=PreviewLabs.PlayerPrefs.GetFloat(WeaponAttackPower+spriteName,0);
+		baseAttackPower=PreviewLabs.PlayerPrefs.GetFloat(WeaponAttackPower+spriteName,0);
 		// Zero or negative saved power falls back to the value from the data file.
-		if(attackPower2<=0)
-			attackPower2=initAttackPower;
+		if(baseAttackPower<=0)
+			baseAttackPower=initAttackPower;
 		active=PreviewLabs.PlayerPrefs.GetBool(WeaponActive+spriteName,false);
 		clips=PreviewLabs.PlayerPrefs.GetInt(WeaponClips+spriteName,0);
 		LV=PreviewLabs.PlayerPrefs.GetInt(WeaponLV+spriteName,0);
