@@ -465,9 +465,9 @@ public class GangsterS : MonoBehaviour
 				if(gDie == DIE.None)
 				{
 					// Random.Range with ints excludes the upper bound, so 1..6 covers every DIE
-					// value except None. PlayDie2 runs once because gDie stays set afterwards.
+					// value except None. PlayDie runs once because gDie stays set afterwards.
 					gDie = (DIE)UnityEngine.Random.Range(1,7);
-					PlayDie2();
+					PlayDie();
 				}
 				break;
 				
@@ -1113,7 +1113,7 @@ public class GangsterS : MonoBehaviour
 		gReload = RELOAD.None;
 	}
 	
-	private void PlayDie2()
+	private void PlayDie()
 	{
 		switch(gDie)
 		{
